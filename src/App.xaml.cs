@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace SelectedItemChangedOnComboColumn
+{
+	public partial class App : Application
+	{
+	}
+}
