@@ -97,6 +97,20 @@ namespace SelectedItemChangedOnComboColumn
 				textblock.TextWrapping = System.Windows.TextWrapping.Wrap;
         }
 
+        void XamComboEditor_SelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
+        {
+            var editor = (XamComboEditor)sender;
+            var binding = BindingOperations.GetBindingExpression(editor, XamComboEditor.ValueProperty);
+            if (binding == null)
+                return;
+            // The pick is not committed yet, so the row still holds its own state: hand it to the
+            // shared converter first, then commit the pick so ConvertBack accepts or refuses it now,
+            // and show what the row holds afterwards.
+            binding.ParentBinding.Converter.Convert(((Data)editor.DataContext).CurrentRecipeState, typeof(object), null, System.Globalization.CultureInfo.CurrentCulture);
+            binding.UpdateSource();
+            binding.UpdateTarget();
+        }
+
         /// <summary>
         /// Depth-first search of the visual tree; returns the first descendant of type T, or null
         /// when there is none.
@@ -143,9 +157,9 @@ namespace SelectedItemChangedOnComboColumn
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // The rule depends on the value this converter last passed to the editor, and one
-            // instance is shared by every row through the resource, so the last Convert call
-            // decides which rule applies.
+            // The rule depends on the value this converter last passed to the editor; one instance
+            // is shared by every row through the resource, so the SelectedItemChanged handler makes
+            // that last Convert call with the picking row's own state.
             if (this.lastSetValue.Equals("State 1") && value.Equals("State 5"))
             {
                 var result = MessageBox.Show("State 5 is not valid when State 1 is selected!!!");
