@@ -89,10 +89,9 @@ namespace SelectedItemChangedOnComboColumn
 
         void ManageRecipeStateGrid_CellControlAttached(object sender, CellControlAttachedEventArgs e)
         {
-			var textblock = GetChildFromType<ContentPresenter>(e.Cell.Control).Content as TextBlock;
-			// Cells whose content is not a TextBlock, such as the checkbox and combo cells, are
-			// left alone; if no ContentPresenter is found, the lookup yields null and this line
-			// throws.
+			var textblock = GetChildFromType<ContentPresenter>(e.Cell.Control)?.Content as TextBlock;
+			// Cells whose content is not a TextBlock, such as the checkbox and combo cells, and
+			// cells with no ContentPresenter are left alone.
 			if(textblock != null)
 				textblock.TextWrapping = System.Windows.TextWrapping.Wrap;
         }
@@ -104,7 +103,7 @@ namespace SelectedItemChangedOnComboColumn
             if (binding == null)
                 return;
             // The pick is not committed yet, so the row still holds its own state: hand it to the
-            // shared converter first, then commit the pick so ConvertBack accepts or refuses it now,
+            // row's converter first, then commit the pick so ConvertBack accepts or refuses it now,
             // and show what the row holds afterwards.
             binding.ParentBinding.Converter.Convert(((Data)editor.DataContext).CurrentRecipeState, typeof(object), null, System.Globalization.CultureInfo.CurrentCulture);
             binding.UpdateSource();
@@ -157,9 +156,9 @@ namespace SelectedItemChangedOnComboColumn
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // The rule depends on the value this converter last passed to the editor; one instance
-            // is shared by every row through the resource, so the SelectedItemChanged handler makes
-            // that last Convert call with the picking row's own state.
+            // The rule depends on the value this converter last passed to the editor; the resource
+            // is not shared, so each row's binding has its own instance, and the SelectedItemChanged
+            // handler also makes that last Convert call with the picking row's own state.
             if (this.lastSetValue.Equals("State 1") && value.Equals("State 5"))
             {
                 var result = MessageBox.Show("State 5 is not valid when State 1 is selected!!!");
