@@ -161,14 +161,14 @@ namespace SelectedItemChangedOnComboColumn
             // handler also makes that last Convert call with the picking row's own state.
             if (this.lastSetValue.Equals("State 1") && value.Equals("State 5"))
             {
-                var result = MessageBox.Show("State 5 is not valid when State 1 is selected!!!");
+                MessageBox.Show("State 5 is not valid when State 1 is selected!!!");
                 // Returning the previous value writes it back to the row, so the refused state is
                 // not stored.
                 return lastSetValue;
             }
             else if (this.lastSetValue.Equals("State 2") && (value.Equals("State 4") || value.Equals("State 5")))
             {
-                var result = MessageBox.Show("State 4 and State 5 is not valid when State 2 is selected!!!");
+                MessageBox.Show("State 4 and State 5 is not valid when State 2 is selected!!!");
                 return lastSetValue;
             }
             return value;
