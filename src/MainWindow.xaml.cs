@@ -75,7 +75,7 @@ namespace SelectedItemChangedOnComboColumn
 
         #endregion
 
-        #region Properites
+        #region Properties
 
         public List<Data> ManageRecipeStateResults
         {
